@@ -225,7 +225,8 @@ namespace CuisenaireRods.Source
             foreach (CanvasObject obj in canvasObjects)
             {
                 obj.GenerateMinMax(newSize);
-                obj.Position = new Point((int)(obj.Position.X * unit), (int)(obj.Position.Y * unit));
+                if (!(obj is Group)) // a group's setter would move its members, which scale below
+                    obj.Position = new Point((int)(obj.Position.X * unit), (int)(obj.Position.Y * unit));
                 obj.Size = new Size((int)(obj.Size.Width * unit), (int)(obj.Size.Height * unit));
                 
                 if (obj is Group)
