@@ -81,6 +81,16 @@ namespace CuisenaireRods.Tests
             return new List<CanvasObject>(canvas);
         }
 
+        /// <summary>
+        /// Box-selects the rods at (45,45) and (75,45) and groups them, as the user does.
+        /// </summary>
+        Group BoxSelectAndGroup()
+        {
+            Drag(10, 10, 100, 70);
+            canvas.PadlockPressed();
+            return (Group)Objects()[canvas.Count - 1];
+        }
+
         #region Main window jobs
         [Fact]
         public void DoubleClickOnEmptyCellAddsRodCentredInCell()
@@ -174,8 +184,7 @@ namespace CuisenaireRods.Tests
         {
             AddRod(45, 45, 1);
             AddRod(75, 45, 1);
-            Drag(10, 10, 100, 70);
-            canvas.PadlockPressed();
+            BoxSelectAndGroup();
             Rod loose = AddRod(165, 165, 4);
             loose.Rotation = 90;
 
@@ -260,9 +269,7 @@ namespace CuisenaireRods.Tests
         {
             Rod first = AddRod(45, 45, 1);
             Rod second = AddRod(75, 45, 1);
-            Drag(10, 10, 100, 70);
-            canvas.PadlockPressed();
-            Group group = (Group)Objects()[0];
+            Group group = BoxSelectAndGroup();
 
             Drag(60, 45, 120, 105);
             Assert.Equal(new Point(120, 105), group.Position);
@@ -285,8 +292,7 @@ namespace CuisenaireRods.Tests
         {
             Rod first = AddRod(45, 45, 1);
             Rod second = AddRod(75, 45, 1);
-            Drag(10, 10, 100, 70);
-            canvas.PadlockPressed();
+            BoxSelectAndGroup();
             Rod loose = AddRod(105, 105, 2);
 
             canvas.GridSize = 60;
