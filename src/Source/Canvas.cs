@@ -150,6 +150,7 @@ namespace CuisenaireRods.Source
                     fs = new FileStream(ofd.FileName, FileMode.Open);
 
                     BinaryFormatter f = new BinaryFormatter();
+                    f.Binder = new CanvasBinder();
                     canvasObjects = (List<CanvasObject>)f.Deserialize(fs);
                     
                     manips.Clear();
@@ -193,6 +194,7 @@ namespace CuisenaireRods.Source
             {
                 fs = new FileStream(settingsFileName, FileMode.Open);
                 BinaryFormatter f = new BinaryFormatter();
+                f.Binder = new CanvasBinder();
                 Canvas temp = ((Canvas)f.Deserialize(fs));
 
                 GridSize = temp.GridSize;
@@ -261,10 +263,11 @@ namespace CuisenaireRods.Source
                 System.Drawing.Drawing2D.Matrix m = new System.Drawing.Drawing2D.Matrix();
                 m.RotateAt(obj.Rotation, obj.GetCenter());
                 g.Transform = m;
+                m.Dispose();
             }
             DrawSelection(g);
 
-            g.Transform = new System.Drawing.Drawing2D.Matrix();
+            g.ResetTransform();
             DrawManipulators(g);
             DrawHighlight(g);
             DrawSelectionBox(g);
@@ -303,7 +306,10 @@ namespace CuisenaireRods.Source
             }
 
 
-            g.DrawRectangle(new Pen(marginColor, 4.0f), visibleGrid);
+            using (Pen margin = new Pen(marginColor, 4.0f))
+                g.DrawRectangle(margin, visibleGrid);
+            normal.Dispose();
+            dotted.Dispose();
         }
         private void DrawSelection(Graphics g)
         {
@@ -322,13 +328,16 @@ namespace CuisenaireRods.Source
 
                         g.DrawRectangle(p, obj.GetClientRect());
 
+                        m.Dispose();
                         m = new System.Drawing.Drawing2D.Matrix();
                         m.Reset();
                         g.Transform = m;
+                        m.Dispose();
                     }
                     else
                         g.DrawRectangle(p, obj.GetClientRect());
                 }
+                p.Dispose();
             }
         }
         private void DrawSelectionBox(Graphics g)
@@ -339,7 +348,9 @@ namespace CuisenaireRods.Source
             Pen p = new Pen(Color.Black);
             p.DashPattern = new float[] { 3, 2 };
 
-            g.DrawRectangle(p, new Rectangle(selectionStart.X, selectionStart.Y, currentMousePosition.X - selectionStart.X, currentMousePosition.Y - selectionStart.Y));
+            g.DrawRectangle(p, new Rectangle(Math.Min(selectionStart.X, currentMousePosition.X), Math.Min(selectionStart.Y, currentMousePosition.Y),
+                                             Math.Abs(currentMousePosition.X - selectionStart.X), Math.Abs(currentMousePosition.Y - selectionStart.Y)));
+            p.Dispose();
         }
         private void DrawHighlight(Graphics g)
         {
@@ -357,6 +368,9 @@ namespace CuisenaireRods.Source
                 System.Drawing.Drawing2D.Matrix m2 = new System.Drawing.Drawing2D.Matrix();
                 m2.Reset();
                 g.Transform = m2;
+                m2.Dispose();
+                m.Dispose();
+                p.Dispose();
             }
         }
         private void DrawManipulators(Graphics g)

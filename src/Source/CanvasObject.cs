@@ -68,6 +68,7 @@ namespace CuisenaireRods.Source
             Point[] vertices = new Point[] { new Point(Left, Top), new Point(Right, Top), new Point(Right, Bottom), new Point(Left, Bottom) };
             m.RotateAt(rotation, GetCenter());
             m.TransformPoints(vertices);
+            m.Dispose();
             return vertices;
         }
 
@@ -108,7 +109,7 @@ namespace CuisenaireRods.Source
             rsM = new Manipulator(new Point(Right - 5, Position.Y), new Size(10, Size.Height - 20), AxisMode.Free, true);
             rsM.AttachToObject(this, AttachType.Right);
 
-            tmM = new Manipulator(new Point(Left + 5, Position.Y), new Size(10, Size.Height - 20), AxisMode.Horizontal, true);
+            tmM = new Manipulator(new Point(Left + 5, Position.Y), new Size(10, Size.Height - 20), AxisMode.Free, true);
             tmM.AttachToObject(this, AttachType.Left);            
 
             // The body handle covers the middle, leaving 10 pixels at each end for the edge

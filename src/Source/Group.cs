@@ -45,7 +45,8 @@ namespace CuisenaireRods.Source
 
         /// <summary>
         /// Takes the axis-aligned box around every member's rotated corners, then centers the group
-        /// on it. Corners (10,20) and (70,50) give size 60x30 and center (40,35).
+        /// on it. Corners (10,20) and (70,50) give size 60x30 and center (40,35). An empty group keeps
+        /// its center with no size.
         /// </summary>
         public void CreateBRect()
         {
@@ -60,6 +61,11 @@ namespace CuisenaireRods.Source
                     if (p.Y < top) top = p.Y;
                     if (p.Y > bottom) bottom = p.Y;
                 }
+            }
+            if (groupedObjects.Count == 0)
+            {
+                left = right = Position.X;
+                top = bottom = Position.Y;
             }
             boundingRect = new Rectangle(left, top, right - left, bottom - top);
             this.Size = new Size(boundingRect.Width, boundingRect.Height);
@@ -89,6 +95,7 @@ namespace CuisenaireRods.Source
             g.DrawRectangle(borderPen, GetClientRect());
             original.Reset();
             g.Transform = original;
+            original.Dispose();
         }
 
         /// <summary>

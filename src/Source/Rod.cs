@@ -126,6 +126,7 @@ namespace CuisenaireRods.Source
         {
             Matrix original = g.Transform;
 
+            objTransform.Dispose();
             objTransform = g.Transform;
             objTransform.RotateAt(Rotation, GetCenter(), MatrixOrder.Prepend);
             g.Transform = objTransform;
@@ -136,11 +137,12 @@ namespace CuisenaireRods.Source
                 Color c = rodColors[GP.Round((float)Size.Width / (float)rodSize) - 1];
                 // The solid colour goes first, and the semi-transparent gradient is laid over it
                 // for shading. Reversing the order would hide the shading.
-                g.FillRectangle(new SolidBrush(c), GetClientRect());
+                using (SolidBrush solid = new SolidBrush(c))
+                    g.FillRectangle(solid, GetClientRect());
                 g.FillRectangle(b, GetClientRect());
             }
 
-            g.DrawRectangle(new Pen(Color.Black, 1.0f), GetClientRect());
+            g.DrawRectangle(Pens.Black, GetClientRect());
 
             if (showIdentification != RodIdentification.None)
             {
@@ -174,6 +176,7 @@ namespace CuisenaireRods.Source
 
             objTransform.Reset();
             g.Transform = original;
+            original.Dispose();
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using CuisenaireRods.Source;
@@ -79,6 +80,17 @@ namespace CuisenaireRods.Tests
         List<CanvasObject> Objects()
         {
             return new List<CanvasObject>(canvas);
+        }
+
+        /// <summary>
+        /// Reads a stream back as Open and LoadSettings do.
+        /// </summary>
+        static object Read(MemoryStream stream)
+        {
+            stream.Position = 0;
+            BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new CanvasBinder();
+            return f.Deserialize(stream);
         }
 
         /// <summary>
@@ -190,8 +202,7 @@ namespace CuisenaireRods.Tests
 
             MemoryStream stream = new MemoryStream();
             new BinaryFormatter().Serialize(stream, Objects());
-            stream.Position = 0;
-            List<CanvasObject> read = (List<CanvasObject>)new BinaryFormatter().Deserialize(stream);
+            List<CanvasObject> read = (List<CanvasObject>)Read(stream);
 
             Group group = Assert.IsType<Group>(read[0]);
             Assert.Equal(new Point(60, 45), group.Position);
@@ -202,6 +213,15 @@ namespace CuisenaireRods.Tests
             Assert.Equal(new Point(165, 165), rod.Position);
             Assert.Equal(90f, rod.Rotation);
             Assert.Equal(4, rod.LenghtRounded);
+        }
+
+        [Fact]
+        public void OpenRefusesFileHoldingOtherTypes()
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new List<string> { "not a layout" });
+
+            Assert.Throws<SerializationException>(delegate { Read(stream); });
         }
         #endregion
 
@@ -234,6 +254,13 @@ namespace CuisenaireRods.Tests
             Drag(35, 45, 95, 45);
             Assert.Equal(8, rod.LenghtRounded);
             Assert.Equal(330, rod.Right);
+
+            // A rod turned by 90: its left end is on top and follows an upward drag.
+            Rod turned = AddRod(405, 255, 3);
+            turned.Rotation = 90;
+            Drag(405, 215, 405, 155);
+            Assert.Equal(5, turned.LenghtRounded);
+            Assert.Equal(new Point(405, 225), turned.Position);
         }
 
         [Fact]
