@@ -348,8 +348,7 @@ namespace CuisenaireRods.Source
             Pen p = new Pen(Color.Black);
             p.DashPattern = new float[] { 3, 2 };
 
-            g.DrawRectangle(p, new Rectangle(Math.Min(selectionStart.X, currentMousePosition.X), Math.Min(selectionStart.Y, currentMousePosition.Y),
-                                             Math.Abs(currentMousePosition.X - selectionStart.X), Math.Abs(currentMousePosition.Y - selectionStart.Y)));
+            g.DrawRectangle(p, new SelectionEventArgs(selectionStart, currentMousePosition).SelectionRect);
             p.Dispose();
         }
         private void DrawHighlight(Graphics g)
