@@ -222,14 +222,14 @@ namespace CuisenaireRods.Source
         {
             Rod.RodSize = newSize;
 
-            float unit = (float)newSize / (float)oldSize;
+            float scale = (float)newSize / oldSize;
 
             foreach (CanvasObject obj in canvasObjects)
             {
                 obj.GenerateMinMax(newSize);
                 if (!(obj is Group)) // a group's setter would move its members, which scale below
-                    obj.Position = new Point((int)(obj.Position.X * unit), (int)(obj.Position.Y * unit));
-                obj.Size = new Size((int)(obj.Size.Width * unit), (int)(obj.Size.Height * unit));
+                    obj.Position = new Point((int)(obj.Position.X * scale), (int)(obj.Position.Y * scale));
+                obj.Size = new Size((int)(obj.Size.Width * scale), (int)(obj.Size.Height * scale));
                 
                 if (obj is Group)
                 {
@@ -237,8 +237,8 @@ namespace CuisenaireRods.Source
                     foreach (CanvasObject g in group)
                     {
                         g.GenerateMinMax(newSize);
-                        g.Position = new Point((int)(g.Position.X * unit), (int)(g.Position.Y * unit));
-                        g.Size = new Size((int)(g.Size.Width * unit), (int)(g.Size.Height * unit));
+                        g.Position = new Point((int)(g.Position.X * scale), (int)(g.Position.Y * scale));
+                        g.Size = new Size((int)(g.Size.Width * scale), (int)(g.Size.Height * scale));
                     }
                     group.CreateBRect();
                 }
@@ -276,39 +276,36 @@ namespace CuisenaireRods.Source
         {
             Rectangle visibleGrid = new Rectangle(0, 0, (int)g.ClipBounds.Width, (int)g.VisibleClipBounds.Height);
 
-            Pen normal = new Pen(gridSeparatorColor, 2.0f);
-            Pen regular;
+            Pen separator = new Pen(gridSeparatorColor, 2.0f);
             Pen dotted = new Pen(gridColor);
             dotted.DashPattern = new float[] { 3.0f, 2.0f };
 
-            regular = dotted;
-
-            for (int x = 0; x < (float)visibleGrid.Width / (float)gridSize; x++)
+            for (int x = 0; x < (float)visibleGrid.Width / gridSize; x++)
             {
                 if (x % gridMasterSeparator == 0)
                 {
-                    g.DrawLine(normal, x * gridSize, 0, x * gridSize, visibleGrid.Height);
+                    g.DrawLine(separator, x * gridSize, 0, x * gridSize, visibleGrid.Height);
                     continue;
                 }
 
-                g.DrawLine(regular, x * gridSize, 0, x * gridSize, visibleGrid.Height);
+                g.DrawLine(dotted, x * gridSize, 0, x * gridSize, visibleGrid.Height);
             }
 
-            for (int y = 0; y < (float)visibleGrid.Height / (float)gridSize; y++)
+            for (int y = 0; y < (float)visibleGrid.Height / gridSize; y++)
             {
                 if (y % gridMasterSeparator == 0)
                 {
-                    g.DrawLine(normal, 0, y * gridSize, visibleGrid.Width, y * gridSize);
+                    g.DrawLine(separator, 0, y * gridSize, visibleGrid.Width, y * gridSize);
                     continue;
                 }
 
-                g.DrawLine(regular, 0, y * gridSize, visibleGrid.Width, y * gridSize);
+                g.DrawLine(dotted, 0, y * gridSize, visibleGrid.Width, y * gridSize);
             }
 
 
             using (Pen margin = new Pen(marginColor, 4.0f))
                 g.DrawRectangle(margin, visibleGrid);
-            normal.Dispose();
+            separator.Dispose();
             dotted.Dispose();
         }
         private void DrawSelection(Graphics g)
@@ -424,8 +421,8 @@ namespace CuisenaireRods.Source
             }
 
             //Round objects size to the grid size
-            obj.Size = new Size(GP.Round((float)obj.Size.Width / (float)gridSize) * Rod.RodSize,
-                                GP.Round((float)obj.Size.Height / (float)gridSize)* Rod.RodSize);
+            obj.Size = new Size(GP.Round((float)obj.Size.Width / gridSize) * Rod.RodSize,
+                                GP.Round((float)obj.Size.Height / gridSize)* Rod.RodSize);
 
             if (obj.Rotation % (360 / 4) != 0)  //must be a multiple of 90
                 return;
@@ -550,7 +547,7 @@ namespace CuisenaireRods.Source
             foreach (CanvasObject o in group)
             {
                 m.RotateAt(group.Rotation, group.GetCenter());
-                Point[] points = new Point[] {new Point(o.Position.X, o.Position.Y)};
+                Point[] points = new Point[] { o.Position };
                 m.TransformPoints(points);
                 o.Position = points[0];
                 o.Rotation += group.Rotation;

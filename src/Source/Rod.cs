@@ -130,16 +130,15 @@ namespace CuisenaireRods.Source
             objTransform = g.Transform;
             objTransform.RotateAt(Rotation, GetCenter(), MatrixOrder.Prepend);
             g.Transform = objTransform;
-            using (LinearGradientBrush gg = new LinearGradientBrush(GetClientRect(), Color.FromArgb(100, Color.Black), Color.FromArgb(0, Color.White), 90F))
+            using (LinearGradientBrush shading = new LinearGradientBrush(GetClientRect(), Color.FromArgb(100, Color.Black), Color.FromArgb(0, Color.White), 90F))
             {
-                Brush b = gg;
                 // A 90-pixel width with a 30 unit gives index 2.
-                Color c = rodColors[GP.Round((float)Size.Width / (float)rodSize) - 1];
+                Color c = rodColors[GP.Round((float)Size.Width / rodSize) - 1];
                 // The solid colour goes first, and the semi-transparent gradient is laid over it
                 // for shading. Reversing the order would hide the shading.
                 using (SolidBrush solid = new SolidBrush(c))
                     g.FillRectangle(solid, GetClientRect());
-                g.FillRectangle(b, GetClientRect());
+                g.FillRectangle(shading, GetClientRect());
             }
 
             g.DrawRectangle(Pens.Black, GetClientRect());
@@ -202,8 +201,7 @@ namespace CuisenaireRods.Source
         {
             if (obj is Rod)
             {
-                Rod result = obj as Rod;
-                return result.rodLenght.CompareTo(this.rodLenght);
+                return ((Rod)obj).rodLenght.CompareTo(this.rodLenght);
             }
             else
                 return 0;
@@ -227,7 +225,7 @@ namespace CuisenaireRods.Source
 
         public int LenghtRounded
         {
-            get { return GP.Round((float)Size.Width / (float)rodSize); }
+            get { return GP.Round((float)Size.Width / rodSize); }
         }
 
         public static int RodSize
