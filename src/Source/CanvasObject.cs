@@ -102,20 +102,20 @@ namespace CuisenaireRods.Source
         public virtual List<Manipulator> CreateManipulators()
         {
             List<Manipulator> manipulators = new List<Manipulator>();
-            Manipulator rsM, tmM, pAddM, rlM, rrM, rlM2, rrM2;
+            Manipulator rsM, lsM, posM, rlM, rrM, rlM2, rrM2;
 
             // Right edge handle for resizing. It is 20 pixels shorter than the shape so it does
             // not overlap the corner rotation handles.
             rsM = new Manipulator(new Point(Right - 5, Position.Y), new Size(10, Size.Height - 20), AxisMode.Free, true);
             rsM.AttachToObject(this, AttachType.Right);
 
-            tmM = new Manipulator(new Point(Left + 5, Position.Y), new Size(10, Size.Height - 20), AxisMode.Free, true);
-            tmM.AttachToObject(this, AttachType.Left);            
+            lsM = new Manipulator(new Point(Left + 5, Position.Y), new Size(10, Size.Height - 20), AxisMode.Free, true);
+            lsM.AttachToObject(this, AttachType.Left);            
 
             // The body handle covers the middle, leaving 10 pixels at each end for the edge
             // handles.
-            pAddM = new Manipulator(GetCenter(), new Size(Size.Width - 20, Size.Height), AxisMode.Free, false);
-            pAddM.AttachToObject(this, AttachType.Position);
+            posM = new Manipulator(GetCenter(), new Size(Size.Width - 20, Size.Height), AxisMode.Free, false);
+            posM.AttachToObject(this, AttachType.Position);
 
             rlM = new Manipulator(new Point(Left + 5, Top + 5), AxisMode.Free, true);
             rlM.AttachToObject(this, AttachType.RotationLeft);
@@ -135,11 +135,11 @@ namespace CuisenaireRods.Source
             m.RotateAt(rotation, GetCenter(), MatrixOrder.Append);
 
             // The array order must match the write-back order below, or handles swap places.
-            PointF[] points = new PointF[] { pAddM.position, rsM.position, tmM.position, rlM.position, rrM.position, rlM2.position, rrM2.position };
+            PointF[] points = new PointF[] { posM.position, rsM.position, lsM.position, rlM.position, rrM.position, rlM2.position, rrM2.position };
             m.TransformPoints(points);
-            pAddM.position = points[0];
+            posM.position = points[0];
             rsM.position = points[1];
-            tmM.position = points[2];
+            lsM.position = points[2];
             rlM.position = points[3];
             rrM.position = points[4];
             rlM2.position = points[5];
@@ -147,9 +147,9 @@ namespace CuisenaireRods.Source
             
             // The list order is relied on by callers that check handles in sequence. The body
             // handle comes first.
-            manipulators.Add(pAddM);
+            manipulators.Add(posM);
             manipulators.Add(rsM);
-            manipulators.Add(tmM);
+            manipulators.Add(lsM);
             manipulators.Add(rlM);
             manipulators.Add(rrM);
             manipulators.Add(rlM2);
