@@ -22,10 +22,10 @@ namespace CuisenaireRods
             eraseToolStripMenuItem.Checked = canvas.SelectedTool == Tool.Erase;
             rotateToolStripMenuItem.Checked = canvas.SelectedTool == Tool.Rotate;
 
-            noneToolStripMenuItem.Checked = Canvas.ShowNumbers == RodIdentification.None;
-            lengthToolStripMenuItem.Checked = Canvas.ShowNumbers == RodIdentification.Lenght;
-            letterToolStripMenuItem.Checked = Canvas.ShowNumbers == RodIdentification.Letter;
-            bothToolStripMenuItem.Checked = Canvas.ShowNumbers == RodIdentification.Both;
+            noneToolStripMenuItem.Checked = Canvas.ShowIdentification == RodIdentification.None;
+            lengthToolStripMenuItem.Checked = Canvas.ShowIdentification == RodIdentification.Lenght;
+            letterToolStripMenuItem.Checked = Canvas.ShowIdentification == RodIdentification.Letter;
+            bothToolStripMenuItem.Checked = Canvas.ShowIdentification == RodIdentification.Both;
         }
 
         #region Form
@@ -122,7 +122,7 @@ namespace CuisenaireRods
 
         private void labelToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Canvas.ShowNumbers = (RodIdentification)((ToolStripMenuItem)sender).Tag;
+            Canvas.ShowIdentification = (RodIdentification)((ToolStripMenuItem)sender).Tag;
             UpdateChecks();
             pictureBox.Invalidate();
         }

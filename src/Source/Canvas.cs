@@ -79,7 +79,7 @@ namespace CuisenaireRods.Source
             loadedBackColor = (Color)info.GetValue("backColor", typeof(Color));
             gridSeparatorColor = (Color)info.GetValue("gridSeparatorColor", typeof(Color));
             marginColor = (Color)info.GetValue("marginColor", typeof(Color));
-            ShowNumbers = (RodIdentification)info.GetValue("showNumbers", typeof(RodIdentification));
+            ShowIdentification = (RodIdentification)info.GetValue("showNumbers", typeof(RodIdentification));
         }
         #endregion
         #region IO
@@ -104,7 +104,7 @@ namespace CuisenaireRods.Source
             info.AddValue("backColor", parentPB.BackColor);
             info.AddValue("gridSeparatorColor", gridSeparatorColor);
             info.AddValue("marginColor", marginColor);
-            info.AddValue("showNumbers", ShowNumbers);
+            info.AddValue("showNumbers", ShowIdentification);
         }
         public void SaveToFile()
         {
@@ -774,10 +774,10 @@ namespace CuisenaireRods.Source
         {
             get { return loadedBackColor; }
         }
-        public static RodIdentification ShowNumbers
+        public static RodIdentification ShowIdentification
         {
-            get { return Rod.DoShowNumbers; }
-            set { Rod.DoShowNumbers = value; }
+            get { return Rod.ShowIdentification; }
+            set { Rod.ShowIdentification = value; }
         }
         #endregion
     }

@@ -234,7 +234,7 @@ namespace CuisenaireRods.Source
             set { rodSize = value; }
         }
 
-        public static RodIdentification DoShowNumbers
+        public static RodIdentification ShowIdentification
         {
             get { return showIdentification; }
             set { showIdentification = value; }

@@ -22,7 +22,7 @@ namespace CuisenaireRods.Tests
         {
             // The unit and the labels are shared by every rod.
             Rod.RodSize = 30;
-            Canvas.ShowNumbers = RodIdentification.Both;
+            Canvas.ShowIdentification = RodIdentification.Both;
             canvas = NewCanvas();
         }
 
@@ -174,9 +174,9 @@ namespace CuisenaireRods.Tests
             canvas.GridColor = Color.Red;
             canvas.GridSeparatorColor = Color.Green;
             canvas.MarginColor = Color.Blue;
-            Canvas.ShowNumbers = RodIdentification.Letter;
+            Canvas.ShowIdentification = RodIdentification.Letter;
             canvas.SaveSettings();
-            Canvas.ShowNumbers = RodIdentification.Both;
+            Canvas.ShowIdentification = RodIdentification.Both;
 
             Canvas loaded = NewCanvas();
             loaded.LoadSettings();
@@ -188,7 +188,7 @@ namespace CuisenaireRods.Tests
             Assert.Equal(Color.Red.ToArgb(), loaded.GridColor.ToArgb());
             Assert.Equal(Color.Green.ToArgb(), loaded.GridSeparatorColor.ToArgb());
             Assert.Equal(Color.Blue.ToArgb(), loaded.MarginColor.ToArgb());
-            Assert.Equal(RodIdentification.Letter, Canvas.ShowNumbers);
+            Assert.Equal(RodIdentification.Letter, Canvas.ShowIdentification);
         }
 
         [Fact]
