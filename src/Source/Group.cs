@@ -85,17 +85,17 @@ namespace CuisenaireRods.Source
         /// </summary>
         public override void Draw(Graphics g)
         {
-            Matrix original = new Matrix();
-            original.RotateAt(Rotation, GetCenter(), MatrixOrder.Prepend);
-            g.Transform = original;
+            Matrix transform = new Matrix();
+            transform.RotateAt(Rotation, GetCenter(), MatrixOrder.Prepend);
+            g.Transform = transform;
             foreach (CanvasObject obj in groupedObjects)
             {
                 obj.Draw(g);
             }
             g.DrawRectangle(borderPen, GetClientRect());
-            original.Reset();
-            g.Transform = original;
-            original.Dispose();
+            transform.Reset();
+            g.Transform = transform;
+            transform.Dispose();
         }
 
         /// <summary>
