@@ -326,10 +326,7 @@ namespace CuisenaireRods.Source
                         g.DrawRectangle(p, obj.GetClientRect());
 
                         m.Dispose();
-                        m = new System.Drawing.Drawing2D.Matrix();
-                        m.Reset();
-                        g.Transform = m;
-                        m.Dispose();
+                        g.ResetTransform();
                     }
                     else
                         g.DrawRectangle(p, obj.GetClientRect());
@@ -361,10 +358,7 @@ namespace CuisenaireRods.Source
 
                 g.DrawRectangle(p, mouseOverObject.GetClientRect());
 
-                System.Drawing.Drawing2D.Matrix m2 = new System.Drawing.Drawing2D.Matrix();
-                m2.Reset();
-                g.Transform = m2;
-                m2.Dispose();
+                g.ResetTransform();
                 m.Dispose();
                 p.Dispose();
             }
